@@ -21,14 +21,15 @@ namespace com.evrivo.PDFUtils
         public IEnumerable<IEnumerable<Word>> GetLines(IEnumerable<Word> words)
         {
             List<IEnumerable<Word>> output = new List<IEnumerable<Word>>();
+            // Read once, so a sequence that can be walked only once keeps all its words.
+            words = words.ToList();
             if (words.Any())
             {
                 // Larger Y is higher on the page, so descending Y gives top-to-bottom order.
                 var sw = words.OrderByDescending(w => w.BoundingBox.Centroid.Y);
                 List<Word> workingWord = new List<Word>();
-                // The reference Y is taken from the first word in input order, not the topmost
-                // word.
-                double? previousWord = words.First().BoundingBox.Centroid.Y;
+                // The first line's reference Y is taken from the topmost word, whatever the input order.
+                double? previousWord = sw.First().BoundingBox.Centroid.Y;
                 //process words by line horizontally using the XY plane, measuring from bottom-left corner of the pdf.
                 foreach (var word in sw)
                 {
