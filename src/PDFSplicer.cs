@@ -10,26 +10,26 @@ namespace com.evrivo.PDFUtils
     public static class PDFSplicer
     {
 
-        private static async Task GetPages(PdfDocument inputpdf, int[] pageIndexes, Stream outputStream)
+        private static async Task GetPages(PdfDocument inputPdf, int[] pageIndexes, Stream outputStream)
         {
             // Runs on a worker thread; the caller awaits it before opening the next entry.
             await Task.Run(() =>
             {
-                PdfDocument outputpdf = new PdfDocument();
+                PdfDocument outputPdf = new PdfDocument();
                 foreach (int page in pageIndexes)
                 {
                     // Page indexes are zero-based positions in the source document.
-                    PdfPage pdfPage = inputpdf.Pages[page];
-                    outputpdf.AddPage(pdfPage, AnnotationCopyingType.DoNotCopy);
+                    PdfPage pdfPage = inputPdf.Pages[page];
+                    outputPdf.AddPage(pdfPage, AnnotationCopyingType.DoNotCopy);
                 }
 
                 // The whole output PDF is built in memory first, then rewound and copied into the
                 // destination.
-                MemoryStream OutputStream = new MemoryStream();
-                outputpdf.Save(OutputStream);
-                OutputStream.Position = 0;
+                MemoryStream memoryStream = new MemoryStream();
+                outputPdf.Save(memoryStream);
+                memoryStream.Position = 0;
 
-                OutputStream.CopyTo(outputStream);
+                memoryStream.CopyTo(outputStream);
                 return;
             });
         }
@@ -49,9 +49,9 @@ namespace com.evrivo.PDFUtils
                         ZipArchiveEntry entry = archive.CreateEntry(properties.Filename);
                         // In Create mode only one entry may be open at a time, so each entry is
                         // fully written and closed before the next is created.
-                        using (Stream EntryStream = entry.Open())
+                        using (Stream entryStream = entry.Open())
                         {
-                            await GetPages(inputPdf, properties.EntryPageIndexes, EntryStream);
+                            await GetPages(inputPdf, properties.EntryPageIndexes, entryStream);
                         }
                     }
                 }
@@ -84,9 +84,9 @@ namespace com.evrivo.PDFUtils
                     foreach(PDFSplicerOutputProperties properties in props)
                     {
                         ZipArchiveEntry entry = archive.CreateEntry(properties.Filename);
-                        using (Stream EntryStream = entry.Open())
+                        using (Stream entryStream = entry.Open())
                         {
-                            await GetPages(inputPdf, properties.EntryPageIndexes, EntryStream);
+                            await GetPages(inputPdf, properties.EntryPageIndexes, entryStream);
                         }
                     }
                 }
