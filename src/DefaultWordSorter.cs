@@ -29,22 +29,22 @@ namespace com.evrivo.PDFUtils
                 var sw = words.OrderByDescending(w => w.BoundingBox.Centroid.Y);
                 List<Word> workingWord = new List<Word>();
                 // The first line's reference Y is taken from the topmost word, whatever the input order.
-                double? previousWord = sw.First().BoundingBox.Centroid.Y;
+                double? lineReferenceY = sw.First().BoundingBox.Centroid.Y;
                 //process words by line horizontally using the XY plane, measuring from bottom-left corner of the pdf.
                 foreach (var word in sw)
                 {
                     // A word stays in the current line while it is less than Epsilon from the
                     // line's reference Y; for example, with Epsilon 8 and a reference of 700, a
                     // word at 693 joins the line, and one at 692 starts a new line.
-                    double actualDiff = Math.Abs((double)(word.BoundingBox.Centroid.Y - previousWord));
-                    if (previousWord.HasValue && actualDiff >= Epsilon)
+                    double actualDiff = Math.Abs((double)(word.BoundingBox.Centroid.Y - lineReferenceY));
+                    if (lineReferenceY.HasValue && actualDiff >= Epsilon)
                     {
                         // Within a line, words run left to right by centre X.
                         output.Add(workingWord.OrderBy(m => m.BoundingBox.Centroid.X).ToList());
                         workingWord.Clear();
                         // The reference changes only when a new line begins, so it is always
                         // measured from that line's first word and not from the previous word.
-                        previousWord = word.BoundingBox.Centroid.Y;
+                        lineReferenceY = word.BoundingBox.Centroid.Y;
                     }
 
                     workingWord.Add(word);
