@@ -30,7 +30,6 @@ namespace com.evrivo.PDFUtils
                 memoryStream.Position = 0;
 
                 memoryStream.CopyTo(outputStream);
-                return;
             });
         }
 
